@@ -1,0 +1,1 @@
+// top.js: a stand-in for the ad service's script; it shows no ad.
