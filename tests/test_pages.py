@@ -10,8 +10,8 @@ SITE = '快乐小游戏'
 OPENER = urllib.request.build_opener(urllib.request.ProxyHandler({}))
 
 
-def fetch(path):
-    with OPENER.open(BASE + path, timeout=120) as answer:
+def fetch(path, timeout=120):
+    with OPENER.open(BASE + path, timeout=timeout) as answer:
         return answer.read()
 
 
@@ -105,8 +105,9 @@ def test_search_and_its_page_2():
 
 
 def test_pic():
-    game, default = fetch('pic.aspx?img=flashlogo/2008/09/12/101.jpg'), fetch('pic.aspx')
-    assert game[:3] == default[:3] == b'\xff\xd8\xff' and game != default
+    links = sorted(set(re.findall(r'src="(pic\.aspx\?img=[^"]+)"', page('default.aspx'))))
+    pictures = [fetch(link, 20) for link in links] + [fetch('pic.aspx', 20)]  # a browser loads them all
+    assert len(links) == 8 and all(p[:3] == b'\xff\xd8\xff' for p in pictures) and len(set(pictures)) == 9
 
 
 def test_swfshow_and_full_play():

@@ -28,8 +28,10 @@ public partial class game_pic : System.Web.UI.Page
         try
         {
             WebClient webClient = new WebClient();
-            Bitmap bitmap = new Bitmap(System.Drawing.Image.FromStream(webClient.OpenRead(url)));
+            System.IO.Stream stream = webClient.OpenRead(url);
+            Bitmap bitmap = new Bitmap(System.Drawing.Image.FromStream(stream));
             bitmap.Save(Response.OutputStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+            stream.Close();
             Response.End();
             bitmap.Dispose();
             webClient.Dispose();
