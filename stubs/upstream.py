@@ -145,6 +145,7 @@ def search(keyword, page):
     paging = ' '.join('<a href="search.asp?keyword=%s&page=%d">%d</a>' % (k, p, p) for p in range(1, pages + 1))
     lists = ' '.join('<a href="/%s/">%s</a>' % (l, t[0]) for l, t in LISTS.items())
     return (head('搜索 ' + keyword) + '<div id="logo"><a href="http://www.4899.com/"></a></div>\n'
+            '<form action="http://vip.4899.com/search.asp" method="get"><input name="keyword" /></form>\n'
             '<p>搜索 %s 共找到 %d 个小游戏, 第%d/%d页 排序: 按本周点击排序 按总点击排序</p>\n' % (html.escape(keyword), len(found), page, pages) +
             game_list(found[(page - 1) * PAGE:page * PAGE], 'http://www.4899.com', 'http://tags.4899.com/?tagsid=', True) +
             '<div class="page">%s</div>\n<div>%s</div>\n本页面执行时间: 0.0%d秒\n</body>\n</html>\n' % (

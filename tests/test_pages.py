@@ -98,7 +98,7 @@ def test_top():
 def test_search_and_its_page_2():
     body = label(page('search.aspx?keyword=%CC%B9%BF%CB'))  # 坦克 in GB2312, as the site's form sends it
     assert '共找到 3 个' in body and '疯狂坦克' in body and '坦克大战' in body and '坦克连连看' not in body
-    assert '评论' not in body and '按本周点击排序' not in body
+    assert '评论' not in body and '按本周点击排序' not in body and '<form action="search.aspx"' in body
     second = re.search(r'href="(search\.aspx\?keyword=[^"]*&page=2)"', body).group(1)
     body = label(page(second))
     assert '坦克连连看' in body and '疯狂坦克' not in body

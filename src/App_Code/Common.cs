@@ -84,7 +84,7 @@ public class syvidor
     /// <returns></returns>
     public static string delSpanTag(string str)
     {
-        return Regex.Replace(str, "[^<]\\s", "");
+        return Regex.Replace(str, "(?<=[^<])\\s", "");
     }
     /// <summary>
     /// 过滤HTML标记内指定字符
@@ -438,10 +438,7 @@ public class syvidor
             if (bytes[i] < 128)
                 sb.Append((char)bytes[i]);
             else
-            {
-                sb.Append("%" + bytes[i++].ToString("x").PadLeft(2, '0'));
                 sb.Append("%" + bytes[i].ToString("x").PadLeft(2, '0'));
-            }
         }
         return sb.ToString();
     }

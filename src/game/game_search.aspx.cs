@@ -40,7 +40,7 @@ public partial class game_search : System.Web.UI.Page
             htmCode = htmCode.Replace("/topgame/", "top.aspx?id=topgame/");
             htmCode = htmCode.Replace("按本周点击排序", "");
             htmCode = htmCode.Replace("按总点击排序", "");
-            htmCode = htmCode.Replace("search.asp", "search.aspx");
+            htmCode = System.Text.RegularExpressions.Regex.Replace(htmCode, @"search\.asp\b", "search.aspx");
             htmCode = htmCode.Replace("/flash_xfl/", "smallclass.aspx?id=");
             htmCode = htmCode.Replace("http://tags.4899.com/?tagsid=", "tags.aspx?id=");
             htmCode = htmCode.Replace("/tag/?tagsid=", "tags.aspx?id=");
