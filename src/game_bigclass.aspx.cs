@@ -57,8 +57,8 @@ public partial class game_bigclass : System.Web.UI.Page
             DestString = DestString.Replace("/week/", @"top.aspx?id=week/");
             DestString = DestString.Replace("/topgame/", @"top.aspx?id=topgame/");
 
-            string t = syvidor.duad("gg2.txt");
-            DestString = DestString.Replace(@"<script type=""text/javascript"" src=""/ad/top.js""></script>", t);
+            string gg = syvidor.duad("gg2.txt");
+            DestString = DestString.Replace(@"<script type=""text/javascript"" src=""/ad/top.js""></script>", gg);
             DestString = DestString.Replace(@"http://vip.4899.com/search.asp", "search.aspx");
 
             DestString = DestString.Replace("小游戏,尽在4899.com", "" + site + "");

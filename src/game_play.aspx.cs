@@ -56,11 +56,11 @@ public partial class game_play : System.Web.UI.Page
             DestString = DestString.Replace(@"/digg/",@"top.aspx?id=digg/");
             DestString = DestString.Replace(@"/week/",@"top.aspx?id=week/");
             DestString = DestString.Replace(@"/topgame/", @"top.aspx?id=topgame/");
-            string t = syvidor.duad("gg4.txt");
-            string t2 = syvidor.duad("gg3.txt");
+            string gg4 = syvidor.duad("gg4.txt");
+            string gg3 = syvidor.duad("gg3.txt");
       
-            DestString = Regex.Replace(DestString, @"<script type='text/javascript'>[\s\S]*?cp.js'></script>", t, RegexOptions.IgnoreCase);
-            DestString = Regex.Replace(DestString, @"<div class=""guanggao"">[\s\S]*?</div>", "<div class=\"guanggao\">" + t2 + "</div>", RegexOptions.IgnoreCase);
+            DestString = Regex.Replace(DestString, @"<script type='text/javascript'>[\s\S]*?cp.js'></script>", gg4, RegexOptions.IgnoreCase);
+            DestString = Regex.Replace(DestString, @"<div class=""guanggao"">[\s\S]*?</div>", "<div class=\"guanggao\">" + gg3 + "</div>", RegexOptions.IgnoreCase);
             DestString = Regex.Replace(DestString, @"相关操作</li>[\s\S]*?相关小游戏</li>", "相关小游戏</li>", RegexOptions.IgnoreCase);
 
        
@@ -72,9 +72,9 @@ public partial class game_play : System.Web.UI.Page
             DestString = DestString.Replace(@"/swfshow.js",  @"swfshow.aspx");
             DestString = DestString.Replace(@"/index.htm", "default.aspx");
             
-            string t3 = syvidor.duad("gg2.txt");
+            string gg = syvidor.duad("gg2.txt");
 
-            DestString = DestString.Replace(@"<script type=""text/javascript"" src=""/ad/top.js""></script>", t3);
+            DestString = DestString.Replace(@"<script type=""text/javascript"" src=""/ad/top.js""></script>", gg);
              DestString = DestString.Replace(@"/ad/yxzjad.js", "guang/yxzjad.js");
 
     

@@ -44,8 +44,8 @@ public partial class game_tags : System.Web.UI.Page
             DestString = DestString.Replace(@"http://img.4899.com/", @"pic.aspx?img=");
             DestString = DestString.Replace(@"http://img.4899.com:8080/", @"pic.aspx?img=");
             DestString = DestString.Replace(@"/images/", @"img/");
-            string t = syvidor.duad("gg2.txt");
-            DestString = DestString.Replace(@"<script type=""text/javascript"" src=""/ad/top.js""></script>", t);
+            string gg = syvidor.duad("gg2.txt");
+            DestString = DestString.Replace(@"<script type=""text/javascript"" src=""/ad/top.js""></script>", gg);
             DestString = DestString.Replace(@"http://vip.4899.com/search.asp", "search.aspx");
             DestString = DestString.Replace(@"/flash_dfl/", @"bigclass.aspx?id=");
             DestString = DestString.Replace(@"/flash_xfl/", @"smallclass.aspx?id=");

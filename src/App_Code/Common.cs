@@ -22,7 +22,7 @@ public class syvidor
     /// <param name="min">长度1</param>
     /// <param name="max">长度2</param>
     /// <returns>用户输入信息长度是否大于最小长度小写等于最大长度</returns>
-    public static bool CheckLenght(string str, int min, int max)
+    public static bool CheckLength(string str, int min, int max)
     {
         int len = Regex.Replace(str, "[一-龥]", "aa").Length;
         return len >= min && len <= max;
@@ -195,10 +195,10 @@ public class syvidor
     /// </summary>
     /// <param name="str">包含表格标签字符串</param>
     /// <param name="index">要指定行开始index</param>
-    /// <param name="titleclss">标题样式名</param>
+    /// <param name="titleclass">标题样式名</param>
     /// <param name="itemclass">每行样式名</param>
     /// <returns>返回表格内容</returns>
-    public static string FormTable(string str, int index, string titleclss, string itemclass)
+    public static string FormTable(string str, int index, string titleclass, string itemclass)
     {
         str = syvidor.Replace(str, @"(?<=<table\s*)[^>]*", "");
         //去掉原来行内的所有样式
@@ -213,7 +213,7 @@ public class syvidor
         if (mc.Count < index)
             return str;
         //如果有表头，就清除表头的样式
-        sb.Append(syvidor.Replace(mc[index - 1].Value, @"(?<=<td[^>]*)[^>]*", string.Format(" class='{0}'", titleclss)));
+        sb.Append(syvidor.Replace(mc[index - 1].Value, @"(?<=<td[^>]*)[^>]*", string.Format(" class='{0}'", titleclass)));
         for (int i = index; i < mc.Count; i++)
         {
             //未标明的所有样式
@@ -278,14 +278,14 @@ public class syvidor
     /// </summary>
     /// <param name="sum">总分页</param>
     /// <param name="curr">当前分页</param>
-    /// <param name="sumcunt">总行数</param>
+    /// <param name="sumcount">总行数</param>
     /// <returns></returns>
-    public static string getpage(int sum, int curr, int sumcunt)
+    public static string getpage(int sum, int curr, int sumcount)
     {
-        if (sum == 0 || curr == 0 || sumcunt == 0)
+        if (sum == 0 || curr == 0 || sumcount == 0)
             return "";
         string page = "<a href='javascript:go({0},{2})'>上一页</a> | <a href='javascript:go({1},{2})'>下一页</a> | <a href='javascript:go({2},{2})'>末页</a> | 第{3}页 | 共{4}页 | 共{5}行";
-        return string.Format(page, curr - 1, curr + 1, sum, curr, sum, sumcunt);
+        return string.Format(page, curr - 1, curr + 1, sum, curr, sum, sumcount);
     }
     /// <summary>
     /// 取页面表单提交的信息
