@@ -444,11 +444,7 @@ public class syvidor
     }
     public static string duad(string str)
     {
-        string str1 = "";
-
-        str1 = new System.IO.StreamReader(HttpContext.Current.Server.MapPath("~/guang/" + str + ""), System.Text.Encoding.Default).ReadToEnd();
-        return str1;
-
+        return new System.IO.StreamReader(HttpContext.Current.Server.MapPath("~/guang/" + str + ""), System.Text.Encoding.Default).ReadToEnd();
     }
     #endregion
 

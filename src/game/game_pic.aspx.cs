@@ -13,7 +13,6 @@ public partial class game_pic : System.Web.UI.Page
     {
 
         String url;
-        url = Request.Url.ToString();
         String img = Request.QueryString["img"];
         if (img != "" && img != null)
         {
